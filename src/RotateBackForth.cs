@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class RotateBackForth : MonoBehaviour
+{
+    public Vector3 pos1 = new Vector3(0, 0, 0);
+    public Vector3 pos2 = new Vector3(4, 4, 4);
+    public float speed = 1f;
+
+    // Update is called once per frame
+    void Update()
+    {
+        // PingPong runs 0 to 1 and back every 2/speed seconds, blending the Euler angles between
+        // pos1 and pos2.
+        transform.localRotation = Quaternion.Euler(Vector3.Lerp(pos1, pos2, Mathf.PingPong(Time.time * speed, 1)));
+    }
+}
