@@ -56,10 +56,14 @@ public class AdManager : MonoBehaviour
 
     public void ShowBannerAd()
     {
+        // As with interstitials, no banner after the no-ads purchase.
+        if (SaveManager.Instance.state.removeAds) return;
+        unityAdsScript.ShowBanner();
     }
 
     public void HideBannerAd()
     {
+        unityAdsScript.HideBanner();
     }
 
     public void OnAdCompleted()

@@ -7,7 +7,7 @@ public class Analytics : MonoBehaviour
 
 	private string privateCode = "YOUR_LEADERBOARD_PRIVATE_CODE";
 	private string publicCode = "YOUR_LEADERBOARD_PUBLIC_CODE";
-	private string webURL = "http://dreamlo.com/lb/";
+	[SerializeField] private string webURL = "http://dreamlo.com/lb/";
 
 	float timer;
 	bool mins5bool;

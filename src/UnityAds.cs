@@ -45,6 +45,16 @@ public class UnityAds : MonoBehaviour
 		}
 	}
 
+	public void ShowBanner()
+	{
+		Advertisement.Banner.Show(bannerPlacementId);
+	}
+
+	public void HideBanner()
+	{
+		Advertisement.Banner.Hide();
+	}
+
 	public bool IsRewardAdLoaded()
     {
         if(Advertisement.IsReady(rewardPlacementId))
