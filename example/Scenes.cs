@@ -153,9 +153,8 @@ static class Scenes
         settings.tutorialPanel = Go("TutorialPanel", normal);
         var tutorialClose = Btn("TutorialClose", settings.tutorialPanel, settings.OnClickTutorialClose);
 
-        var tournamentGo = Go("Tournament", normal);
-        var tournament = tournamentGo.Add<TournamentScreen>();
-        tournament.globalLeaderboard = Go("GlobalLeaderboard", tournamentGo);
+        var tournament = managers.Add<TournamentScreen>();
+        tournament.globalLeaderboard = Go("GlobalLeaderboard", normal);
         Label("GlobalTitle", tournament.globalLeaderboard, K.global);
         var scroll = tournament.globalLeaderboard.Add<WorldUIScroll>();
         scroll.scrollRect = tournament.globalLeaderboard.Add<ScrollRect>();
@@ -293,7 +292,7 @@ static class Scenes
 
         var generator = Go("PlatformGenerator", gameGo).Add<PlatformGenerator>();
         generator.platformWidth = 20;
-        generator.tutorialGo = TutorialTrack(generator.gameObject, inGame, level);
+        generator.tutorialGo = TutorialTrack(generator.gameObject, level);
         var pooler = Go("ObjectsPooler").Add<ObjectsPooler>();
         generator.objectsPooler = pooler.transform;
         var pool = new List<Prefab>
@@ -310,7 +309,7 @@ static class Scenes
     }
 
     /// <summary>The first run's track: the nine steps, and the hints for the two halves.</summary>
-    static GameObject TutorialTrack(GameObject parent, GameObject ui, LevelManager level)
+    static GameObject TutorialTrack(GameObject parent, LevelManager level)
     {
         var track = Go("TutorialTrack", parent);
         track.Add<SimpleSlowMotion>();
@@ -324,7 +323,7 @@ static class Scenes
         {
             var step = Trigger("Step" + i, track, null, z: i * 6).gameObject.Add<TutorialText>();
             step.tutorialNo = i;
-            step.textGo = Label("Tutorial" + i, ui, K.tutorial1 + i - 1).gameObject;
+            step.textGo = Label("Tutorial" + i, step.gameObject, K.tutorial1 + i - 1).gameObject;
         }
         return track;
     }
@@ -363,15 +362,13 @@ static class Scenes
         platform.Add<SlowMotion>();
         var trap = platform.Add<DynamicPlatform>();
         trap.platformType = type;
-        GameObject Part(string name, int i = 0)
-        {
-            var part = Trigger(name, platform, "Obstacle", z: i * 2).gameObject;
-            part.Add<Rigidbody>();
-            return part;
-        }
+        GameObject Part(string name, int i = 0) => Trigger(name, platform, "Obstacle", z: i * 2).gameObject;
         switch (type)
         {
-            case PlatformType.platformBridge: trap.bridgeGo = Enumerable.Range(0, 5).Select(i => Part("BridgePiece", i)).ToArray(); break;
+            case PlatformType.platformBridge: 
+                trap.bridgeGo = Enumerable.Range(0, 5).Select(i => Part("BridgePiece", i)).ToArray();
+                foreach (var piece in trap.bridgeGo) piece.Add<Rigidbody>();
+                break;
             case PlatformType.platformWall: trap.wall = Part("Wall"); break;
             case PlatformType.platformBlade:
                 trap.sideBlades = Enumerable.Range(0, 2).Select(i => Part("SideBlade", i)).ToArray();

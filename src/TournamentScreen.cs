@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -19,14 +20,21 @@ public class TournamentScreen : MonoBehaviour
     }
 
     /// <summary>
-    /// A player without an id gets a new one, saved. The result goes to GameOver.SubmissionInfo.
+    /// A player without an id gets a new one, saved. The server answers on a later frame, and the
+    /// result goes to GameOver.SubmissionInfo.
     /// </summary>
     public void TournamentSave()
     {
+        StartCoroutine(TournamentSaveCo());
+    }
+
+    IEnumerator TournamentSaveCo()
+    {
+        yield return null;
         if (!CheckNetConn.instance.isConnected)
         {
             GameOver.instance.SubmissionInfo(LocalizationManager.errorSubmittingScore);
-            return;
+            yield break;
         }
         if (string.IsNullOrEmpty(SaveManager.Instance.state.playerID))
         {
@@ -37,7 +45,7 @@ public class TournamentScreen : MonoBehaviour
         if (ranking == null)
         {
             GameOver.instance.SubmissionInfo(LocalizationManager.errorSubmittingScore);
-            return;
+            yield break;
         }
         globalPlayers = ranking;
         GameOver.instance.SubmissionInfo(LocalizationManager.scoreSubmittedTrackYourRankingOnMainMenu);
