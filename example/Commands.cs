@@ -93,11 +93,17 @@ public static class Commands
             Image image = go.GetComponent<Image>();
             if (image != null && image.filled) screen.Append($"{go.name}: bar {image.fillAmount:F2}\n");
             else if (image != null && image.sprite != null) screen.Append($"{go.name}: [{image.sprite.name}]\n");
+            Animator animator = go.GetComponent<Animator>();
+            if (animator != null && animator.lastTrigger != null) screen.Append($"{go.name}: animator {animator.State}\n");
+            if (go.GetComponent<PlatformCoins>() != null)
+                screen.Append($"{go.name} at z {go.transform.position.z:F0}" + string.Concat(go.transform.Cast<Transform>()
+                    .Where(t => t.CompareTag("Obstacle")).Select(t => $", {t.name} {t.localPosition}" +
+                    (t.GetComponent<Rigidbody>()?.isKinematic == false ? " falling" : ""))) + "\n");
         }
         AudioManager audio = AudioManager.instance;
         if (audio != null) screen.Append($"music volume {audio.music.volume:F2}, last sound {Host.LastSound ?? "-"}\n");
         if (Player.instance != null)
-            screen.Append($"player z {Player.instance.transform.position.z:F1}, {Player.instance.GetComponent<Animator>().State}\n");
+            screen.Append($"player z {Player.instance.transform.position.z:F1}, speed {Player.instance.currentSpeed:F1}, {Player.instance.GetComponent<Animator>().State}\n");
         if (Advertisement.Banner.Showing != null) screen.Append($"banner {Advertisement.Banner.Showing}\n");
         screen.Append($"timeScale {Time.timeScale:F3}\n");
         foreach (string record in Host.TakeRecord()) screen.Append(record.Replace("\n", " / ")).Append('\n');
