@@ -274,7 +274,7 @@ public class GameOver : MonoBehaviour {
         }
         else
         {
-            AudioManager.instance.music.volume = 1;
+            AudioManager.instance.music.volume = 0;
         }
         // Resumes at the current run speed rather than at 1.
         Time.timeScale = LevelManager.instance.timeScale;

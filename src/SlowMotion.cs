@@ -56,7 +56,7 @@ public class SlowMotion : MonoBehaviour
 
 
 
-        if (slowUp && Time.timeScale <= 1f)
+        if (slowUp && Time.timeScale <= LevelManager.instance.timeScale)
         {
             Time.timeScale += speed;
             if (Time.timeScale >= LevelManager.instance.timeScale)

@@ -34,15 +34,17 @@ public sealed class GameRun
 
     public static SaveState State => SaveManager.Instance.state;
 
-    /// <summary>A menu whose tutorial is done, with these coins, after the first frames.</summary>
+    /// <summary>The menu of a second start, after a first whose tutorial was done with these coins.</summary>
     public static GameRun Played(int coins = 0, int highScore = 0)
     {
-        var run = new GameRun();
-        run.Run("wait 0.5");
+        var first = new GameRun();
+        first.Run("wait 0.5");
         State.tutorialScreen = true;
         State.coins = coins;
         State.careerHighScore = highScore;
         SaveManager.Instance.UpdateState();
+        var run = new GameRun(prefs: first.Prefs);
+        run.Run("wait 0.5");
         return run;
     }
 
