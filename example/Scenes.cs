@@ -10,7 +10,7 @@ using K = StaticTextKey;
 /// The three scenes, built in code with the scripts wired as a Unity scene wires them. Art is blank
 /// placeholders.
 /// </summary>
-static class Scenes
+public static class Scenes
 {
     /// <summary>Where Analytics sends its events: the dreamlo replacement's URL.</summary>
     public static DreamloServer Dreamlo;
@@ -297,8 +297,8 @@ static class Scenes
         generator.objectsPooler = pooler.transform;
         var pool = new List<Prefab>
         {
-            new Prefab { obj = StartPlatform("iPlatforms", prefabs), pooledAmount = 1, willGrow = true },
-            new Prefab { obj = StartPlatform("cPlatforms", prefabs), pooledAmount = 1, willGrow = true },
+            new Prefab { obj = StartPlatform("iPlatforms", prefabs), pooledAmount = 1 },
+            new Prefab { obj = StartPlatform("cPlatforms", prefabs), pooledAmount = 1 },
         };
         var platforms = new List<GameObject> { RunPlatform("Platform", prefabs, 3) };
         foreach (PlatformType type in System.Enum.GetValues(typeof(PlatformType))) platforms.Add(TrapPlatform(type, prefabs));
