@@ -16,4 +16,14 @@ public class SaveTests
         Assert.Equal(2234, GameRun.State.coins);
         GameRun.NoErrors();
     }
+
+    [Fact]
+    public void DebugKeysRaiseAndLowerTheLevelAndResetTheSave()
+    {
+        var run = GameRun.Played();
+        run.Run("key I", "key I", "key R");
+        Assert.Equal(2, GameRun.State.playerLevel);
+        run.Run("key D");
+        Assert.False(PlayerPrefs.HasKey("system"));
+    }
 }
