@@ -257,7 +257,7 @@ public static class Scenes
         noThanks = Btn("NoThanks", gameOver.extraLife, gameOver.OnClickNoThanks, K.noThanks);
         gameOver.gameOverGo = Go("GameOverScreen", gameGo);
         gameOver.statusImage = Go("Status", gameOver.gameOverGo).Add<Image>();
-        gameOver.statusColors = new[] { Color.red, Color.green };
+        gameOver.statusColors = new[] { Color.red, Color.white };
         gameOver.statusText = Label("StatusText", gameOver.gameOverGo);
         gameOver.hiScoreText = Label("GameOverHighScore", gameOver.gameOverGo);
         gameOver.submissionText = Label("SubmissionText", gameOver.gameOverGo);

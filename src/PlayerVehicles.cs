@@ -4,7 +4,6 @@ using UnityEngine;
 /// Stats asset of one vehicle, shown by CharacterSelection: its name and the coins it costs to
 /// unlock.
 /// </summary>
-[CreateAssetMenu(fileName = "PlayerVehicles", menuName = "PlayerVehicles")]
 public class PlayerVehicles : ScriptableObject
 {
     [System.Serializable]

@@ -45,7 +45,6 @@ namespace UnityEngine
         }
 
         public static void RegisterScene(string name, Action builder) => SceneManager.scenes.Add((name, builder));
-        public static string[] SceneNames => SceneManager.scenes.Select(s => s.name).ToArray();
         public static void LoadScene(string name) => SceneManager.Load(SceneManager.scenes.FindIndex(s => s.name == name));
 
         /// <summary>Set by Application.Quit.</summary>

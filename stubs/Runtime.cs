@@ -22,7 +22,7 @@ namespace UnityEngine
         public static int frameCount { get; internal set; }
     }
 
-    public enum KeyCode { None, Escape, Space, Return, A, B, C, D, E, I, R }
+    public enum KeyCode { None, Escape, C, D, I, R }
 
     public static class Input
     {
