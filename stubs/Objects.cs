@@ -211,7 +211,6 @@ namespace UnityEngine
         {
             foreach (var co in Engine.coroutines.Where(c => c.owner == this && c.root == routine)) co.done = true;
         }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
         public void StopAllCoroutines()
         {
             foreach (var co in Engine.coroutines.Where(c => ReferenceEquals(c.owner, this))) co.done = true;
