@@ -92,6 +92,16 @@ public class Player : MonoBehaviour
         if (tutorialText != null)
         {
             tutorialText.ShowTutorial();
+            // Steps 6 and 8 speak of the coins and the score, so their counters appear and pulse.
+            if (tutorialText.tutorialNo == 6 || tutorialText.tutorialNo == 8)
+            {
+                TutorialManagerInGame tutorial = TutorialManagerInGame.instance;
+                bool coinsStep = tutorialText.tutorialNo == 6;
+                GameObject counter = coinsStep ? tutorial.coins : tutorial.score;
+                counter.SetActive(true);
+                counter.GetComponent<PulsateGameObj>().enabled = true;
+                (coinsStep ? tutorial.coinsInfo : tutorial.scoreInfo).SetActive(true);
+            }
             // The last step ends the tutorial.
             if (tutorialText.tutorialNo == 9)
             {

@@ -110,8 +110,11 @@ public class JobTests
         Assert.Null(GameRun.Find("Skip"));
         for (int step = 1; step <= 9; step++)
         {
-            Assert.Contains($"Tutorial{step}: " + LocalizationManager.instance.GetString(StaticTextKey.tutorial1 + step - 1).Replace("\n", " / "),
-                run.Run($"enter Step{step}", "wait 0.1", "show"));
+            string screen = run.Run($"enter Step{step}", "wait 0.1", "show");
+            Assert.Contains($"Tutorial{step}: " + LocalizationManager.instance.GetString(StaticTextKey.tutorial1 + step - 1).Replace("\n", " / "), screen);
+            // Steps 6 and 8 bring in the coins and score counters.
+            Assert.Equal(step >= 6, screen.Contains("\nCoins: 0"));
+            Assert.Equal(step >= 8, screen.Contains("\nScore: 0"));
             Assert.Equal(step == 9, GameRun.State.tutorialScreen);
             run.Run($"exit Step{step}");
         }
@@ -340,19 +343,25 @@ public class JobTests
     [Fact]
     public void Job18_EffectsMoveWhatTheyArePlacedOn()
     {
+        // The tutorial's coins step switches on the coins counter's pulse.
+        var tutorial = new GameRun();
+        tutorial.Run("wait 0.5", "click Play", "wait 0.5");
+        Transform hud = GameRun.Find("CoinsHud")?.transform;
+        Assert.Null(hud);
+        tutorial.Run("enter Step6", "wait 0.2");
+        hud = GameRun.Find("CoinsHud").transform;
+        Assert.True(hud.localScale.x > 1f);
+
         var run = GameRun.Played();
         run.Run("wait 1");
         Assert.True(Vector3.Distance(new Vector3(0, 2, -6), GameRun.Find("MenuCamera").transform.position) < 0.1f);
         run.Run("click Play", "wait 0.5");
-        Transform coin = GameRun.Find("Coin").transform, hud = GameRun.Find("CoinsHud").transform;
+        Transform coin = GameRun.Find("Coin").transform;
         Quaternion turned = coin.localRotation;
         run.Run("wait 0.2");
         Assert.NotEqual(turned, coin.localRotation);
-        // TutorialManagerInGame switches the pulse off on each run; it pulses once switched on.
-        Assert.Equal(Vector3.one, hud.localScale);
-        hud.GetComponent<PulsateGameObj>().enabled = true;
-        run.Run("wait 0.2");
-        Assert.True(hud.localScale.x > 1f);
+        // Outside the tutorial the counter does not pulse.
+        Assert.Equal(Vector3.one, GameRun.Find("CoinsHud").transform.localScale);
         Assert.Equal(Color.black, GameRun.Find("LevelUpLines").GetComponent<UnityEngine.UI.Image>().color);
         Assert.Equal(new Vector3(0, 114, 0), GameRun.Find("BackgroundImage").transform.localPosition);
         run.Run("wait 1");
