@@ -93,6 +93,8 @@ public static class Commands
             Image image = go.GetComponent<Image>();
             if (image != null && image.filled) screen.Append($"{go.name}: bar {image.fillAmount:F2}\n");
             else if (image != null && image.sprite != null) screen.Append($"{go.name}: [{image.sprite.name}]\n");
+            ScrollRect scroll = go.GetComponent<ScrollRect>();
+            if (scroll != null && scroll.enabled) screen.Append($"{go.name}: scroll {scroll.verticalNormalizedPosition:F2}\n");
             Animator animator = go.GetComponent<Animator>();
             if (animator != null && animator.lastTrigger != null) screen.Append($"{go.name}: animator {animator.State}\n");
             if (go.GetComponent<PlatformCoins>() != null)

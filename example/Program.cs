@@ -43,6 +43,10 @@ public static class Program
             else if (args[i] == "--lang" && args[i + 1] == "zh") language = SystemLanguage.ChineseSimplified;
         }
         ColorChooser.colorSelected += color => Debug.Log("colorSelected " + color);
+        TapTouchControl.OnSingleTap += () => Debug.Log("tap");
+        TapTouchControl.OnDoubleTap += () => Debug.Log("double tap");
+        TapTouchControl.OnHoldDown += () => Debug.Log("hold down");
+        TapTouchControl.OnHoldUp += () => Debug.Log("hold up");
         Start(Path.GetFullPath(prefs), scene, language);
         Console.WriteLine($"started at scene {scene}; prefs {Path.GetFullPath(prefs)}; dreamlo {Scenes.Dreamlo.Url}");
         string line;
