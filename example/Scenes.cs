@@ -365,7 +365,7 @@ public static class Scenes
         GameObject Part(string name, int i = 0) => Trigger(name, platform, "Obstacle", z: i * 2).gameObject;
         switch (type)
         {
-            case PlatformType.platformBridge: 
+            case PlatformType.platformBridge:
                 trap.bridgeGo = Enumerable.Range(0, 5).Select(i => Part("BridgePiece", i)).ToArray();
                 foreach (var piece in trap.bridgeGo) piece.Add<Rigidbody>();
                 break;

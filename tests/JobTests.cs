@@ -346,11 +346,9 @@ public class JobTests
         // The tutorial's coins step switches on the coins counter's pulse.
         var tutorial = new GameRun();
         tutorial.Run("wait 0.5", "click Play", "wait 0.5");
-        Transform hud = GameRun.Find("CoinsHud")?.transform;
-        Assert.Null(hud);
+        Assert.Null(GameRun.Find("CoinsHud"));
         tutorial.Run("enter Step6", "wait 0.2");
-        hud = GameRun.Find("CoinsHud").transform;
-        Assert.True(hud.localScale.x > 1f);
+        Assert.True(GameRun.Find("CoinsHud").transform.localScale.x > 1f);
 
         var run = GameRun.Played();
         run.Run("wait 1");
