@@ -127,6 +127,7 @@ public class GameOver : MonoBehaviour {
     public void OnClickNoThanks()
     {
         AudioManager.instance.PlayButtonClickSound();
+        StopCoroutine(extraLifeTimeout);
         ShowGameOver();
     }
 
