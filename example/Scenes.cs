@@ -159,6 +159,7 @@ public static class Scenes
         var scroll = tournament.globalLeaderboard.Add<WorldUIScroll>();
         scroll.scrollRect = tournament.globalLeaderboard.Add<ScrollRect>();
         scroll.touchField = Go("TournamentTouch", tournament.globalLeaderboard).Add<TouchField>();
+        tournament.countryLeaderboard = Go("CountryLeaderboard", normal, active: false);
 
         // Shop.
         var shop = Go("Shop", canvas);

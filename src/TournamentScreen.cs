@@ -11,6 +11,7 @@ public class TournamentScreen : MonoBehaviour
     public static TournamentScreen instance;
 
     public GameObject globalLeaderboard;
+    public GameObject countryLeaderboard;
     public List<string> globalPlayers = new List<string>();
     public List<string> countryPlayers = new List<string>();
 

@@ -22,13 +22,13 @@ public class WorldUIScroll : MonoBehaviour
             // per row.
             sensitivity = TournamentScreen.instance.globalPlayers.Count * 40;
         }
-        else if (TournamentScreen.instance.globalLeaderboard.activeInHierarchy)
+        else if (TournamentScreen.instance.countryLeaderboard.activeInHierarchy)
         {
             sensitivity = TournamentScreen.instance.countryPlayers.Count * 40;
         }
          
 
-        if (touchField.Pressed)
+        if (touchField.Pressed && sensitivity > 0)
         {
             // An upward drag, with positive y, lowers the normalized position.
             scrollRect.verticalNormalizedPosition += -touchField.TouchDist.y / sensitivity;
