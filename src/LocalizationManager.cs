@@ -238,6 +238,7 @@ public class LocalizationManager : MonoBehaviour
       endsIn = "ENDS IN";
       connectingToTournament = "Connecting To Tournament...";
       connectToInternetToEnterTournament = "Connect To Internet To Enter Tournament";
+      signInInfo = "Sign In To Post Your Highscore On The Leaderboard";
       signIn = "SIGN IN";
       claim = "CLAIM";
       highscore = "HIGHSCORE";
@@ -348,6 +349,7 @@ public class LocalizationManager : MonoBehaviour
          endsIn = "结果";
          connectingToTournament = "连接比赛...";
          connectToInternetToEnterTournament = "连接互联网以进入比赛";
+         signInInfo = "登录以在排行榜上发布您的高分";
          signIn = "登录";
          claim = "声明";
          highscore = "高分";
@@ -400,7 +402,7 @@ public class LocalizationManager : MonoBehaviour
          tutorial9 = "好的，就是现在。我想您现在准备好参加比赛!\n\n在线发布您的高分，竞争全球和各国排行榜排名以赢得免费金币。";
          oneMoreChanceTitle = "祝贺";
          oneMoreChanceDescription = "你还有一次机会。 做好准备！";
-         skip = "跳跃";
+         skip = "跳过";
          replay = "重播";
          cancel = "取消";
          tutorialReplay = "您确定要重播本教程吗？";
