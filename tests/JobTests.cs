@@ -33,11 +33,14 @@ public class JobTests
         var english = new GameRun();
         Assert.Contains("PlayLabel: START\n", english.Run("wait 0.5", "show"));
         Assert.Contains("Logo: [logo_en]", english.Show());
+        Assert.DoesNotContain(System.Enum.GetValues<StaticTextKey>(), k => string.IsNullOrEmpty(LocalizationManager.instance.GetString(k)));
         var chinese = new GameRun(language: SystemLanguage.ChineseSimplified);
         string screen = chinese.Run("wait 0.5", "show");
         Assert.Contains("PlayLabel: 开始\n", screen);
         Assert.Contains("TutorialInfo: 点击继续\n", screen);
         Assert.Contains("Logo: [logo_zh]", screen);
+        Assert.DoesNotContain(System.Enum.GetValues<StaticTextKey>(), k => string.IsNullOrEmpty(LocalizationManager.instance.GetString(k)));
+        Assert.Equal("跳过", LocalizationManager.instance.GetString(StaticTextKey.skip));
         Assert.Equal("", LocalizationManager.instance.GetString((StaticTextKey)999));
         Assert.Contains("PlayLabel: START\n", new GameRun(language: SystemLanguage.ChineseTraditional).Run("wait 0.5", "show"));
     }
@@ -207,6 +210,9 @@ public class JobTests
         Assert.Equal(10, GameRun.State.careerHighScore);
         Assert.Equal(1, GameRun.State.coins);
         Assert.Equal(1, GameRun.State.playerLevel);
+        // The declined offer's countdown is over: it no longer ends the game again and overwrites the coins.
+        run.Run("key C", "wait 2");
+        Assert.Equal(1001, GameRun.State.coins);
         Assert.Contains("leaderboard highscore 10", run.Run("click LeaderboardButton", "show"));
         Assert.Contains("shared HIGHSCORE 10", run.Run("click ShareScore", "show"));
         Assert.Contains("Score: 0\n", run.Run("click Restart", "wait 0.5", "show"));
@@ -295,13 +301,17 @@ public class JobTests
     public void Job16_DraggingTheTournamentListScrollsIt()
     {
         var run = GameRun.Played();
+        void Drag() => run.Run("mouse 100 100", "down TournamentTouch", "wait 0.05", "mouse 100 110", "wait 0.1", "up TournamentTouch", "mouse 100 200", "wait 0.1");
+        // An empty list does not move.
+        Drag();
+        Assert.Equal(1f, GameRun.Find("GlobalLeaderboard").GetComponent<UnityEngine.UI.ScrollRect>().verticalNormalizedPosition);
         run.Run("click Play", "wait 1");
         run.Crash();
         run.Run("click NoThanks", "wait 0.2", "click Home", "wait 0.2");
         Assert.Single(TournamentScreen.instance.globalPlayers);
         var scroll = GameRun.Find("GlobalLeaderboard").GetComponent<UnityEngine.UI.ScrollRect>();
         Assert.Equal(1f, scroll.verticalNormalizedPosition);
-        run.Run("mouse 100 100", "down TournamentTouch", "wait 0.05", "mouse 100 110", "wait 0.1", "up TournamentTouch", "mouse 100 200", "wait 0.1");
+        Drag();
         Assert.Equal(0.75f, scroll.verticalNormalizedPosition, 3);
     }
 
