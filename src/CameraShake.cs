@@ -6,6 +6,8 @@ public class CameraShake : MonoBehaviour
 
     public static CameraShake instance;
 
+	Vector3 originalPos;
+
     void Awake()
     {
 		instance = this;
@@ -14,7 +16,8 @@ public class CameraShake : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-	
+		// The rest position, taken once, so a shake started during another one returns to it too.
+		originalPos = transform.localPosition;
 	}
 
 	public void Shake(float duration, float magnitude)
@@ -24,8 +27,6 @@ public class CameraShake : MonoBehaviour
 
 	IEnumerator ShakeCo(float duration, float magnitude)
 	{
-		Vector3 originalPos = transform.localPosition;
-
 		float timer = 0.0f;
 		while(timer < duration)
 		{

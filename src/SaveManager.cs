@@ -105,6 +105,7 @@ public class SaveManager : MonoBehaviour {
 		{
 			PlayerPrefs.DeleteKey("system");
 		}
+		state = new SaveState();
 	}
 
 	#region Character Unlocking

@@ -65,6 +65,7 @@ public class SlowMotion : MonoBehaviour
                 // again.
                 Time.timeScale = LevelManager.instance.timeScale;
                 slowUp = doSlowMo = false;
+                timer = 0f;
             }
         }
 
