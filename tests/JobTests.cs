@@ -302,14 +302,14 @@ public class JobTests
     {
         var run = GameRun.Played();
         void Drag() => run.Run("mouse 100 100", "down TournamentTouch", "wait 0.05", "mouse 100 110", "wait 0.1", "up TournamentTouch", "mouse 100 200", "wait 0.1");
+        var scroll = GameRun.Find("GlobalLeaderboard").GetComponent<UnityEngine.UI.ScrollRect>();
         // An empty list does not move.
         Drag();
-        Assert.Equal(1f, GameRun.Find("GlobalLeaderboard").GetComponent<UnityEngine.UI.ScrollRect>().verticalNormalizedPosition);
+        Assert.Equal(1f, scroll.verticalNormalizedPosition);
         run.Run("click Play", "wait 1");
         run.Crash();
         run.Run("click NoThanks", "wait 0.2", "click Home", "wait 0.2");
         Assert.Single(TournamentScreen.instance.globalPlayers);
-        var scroll = GameRun.Find("GlobalLeaderboard").GetComponent<UnityEngine.UI.ScrollRect>();
         Assert.Equal(1f, scroll.verticalNormalizedPosition);
         Drag();
         Assert.Equal(0.75f, scroll.verticalNormalizedPosition, 3);
