@@ -14,9 +14,9 @@ public class HiScoreManager : MonoBehaviour
 
     void OnEnable()
     {
-        StartCoroutine(SetPostion());
+        StartCoroutine(SetPosition());
     }
-    IEnumerator SetPostion()
+    IEnumerator SetPosition()
     {
         // Waits one frame for SaveManager state.
         yield return null;
@@ -28,7 +28,7 @@ public class HiScoreManager : MonoBehaviour
         {
             HiScoreGo.SetActive(true);
             // Integer division is used. For a score of 250: 25*20 + 10 + 40*2 = 590 units along z.
-            HiScoreGo.transform.localPosition = new Vector3(-2.5f, 0.55f, (float)(SaveManager.Instance.state.careerHighScore / 10 * 20 + 10 + 40 * (SaveManager.Instance.state.careerHighScore / 100)));
+            HiScoreGo.transform.localPosition = new Vector3(-2.5f, 0.55f, SaveManager.Instance.state.careerHighScore / 10 * 20 + 10 + 40 * (SaveManager.Instance.state.careerHighScore / 100));
             hiscoreText.text = SaveManager.Instance.state.careerHighScore.ToString();
         }
     }
