@@ -130,7 +130,7 @@ public class IapManager : MonoBehaviour
     	}
 
         popup.SetActive(true);
-        popupText.text = LocalizationManager.unableTOConnect;
+        popupText.text = LocalizationManager.unableToConnect;
         popupOkBtn.SetActive(true);
     }
 

@@ -61,7 +61,7 @@ public class LocalizationManager : MonoBehaviour
    public static string			paused;
    public static string			contactingGooglePlay;
    public static string			contactingiTunes;
-   public static string			unableTOConnect;
+   public static string			unableToConnect;
    public static string			noAd;
    public static string			noAdInfo;
    public static string			reward;
@@ -250,7 +250,7 @@ public class LocalizationManager : MonoBehaviour
       // These two are read directly from the static fields. GetString has no case for them.
       contactingGooglePlay = "Contacting Google Play";
       contactingiTunes = "Contacting iTunes";
-      unableTOConnect = "Unable To Connect. Try Again Later";
+      unableToConnect = "Unable To Connect. Try Again Later";
       noAd = "No AD";
       noAdInfo = "No Ads Available, Please Try Again Later";
       reward = "REWARD";
@@ -361,7 +361,7 @@ public class LocalizationManager : MonoBehaviour
          // Store names are kept in Latin letters inside the Chinese sentence.
          contactingGooglePlay = "联系 Google Play";
          contactingiTunes = "联系 iTunes";
-         unableTOConnect = "无法连接。请稍后重试";
+         unableToConnect = "无法连接。请稍后重试";
          noAd = "无广告";
          noAdInfo = "没有可用广告，请稍后重试";
          reward = "奖励";
