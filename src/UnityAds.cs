@@ -37,7 +37,7 @@ public class UnityAds : MonoBehaviour
 		}
 
 		ShowOptions options = new ShowOptions();
-        options.resultCallback = AdCallbackhandler;
+        options.resultCallback = AdCallbackHandler;
 		
 		if (Advertisement.IsReady(placementID)) 
 		{
@@ -75,7 +75,7 @@ public class UnityAds : MonoBehaviour
 	
 	#region Callback Handler
 
-	void AdCallbackhandler(ShowResult result)
+	void AdCallbackHandler(ShowResult result)
     {
         switch(result)        
         {                            
