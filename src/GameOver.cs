@@ -261,11 +261,9 @@ public class GameOver : MonoBehaviour {
         // Moves to the next price tier. After the second chance, the next crash goes straight to
         // game over.
         chanceCount++;
-        float posz = Player.instance.transform.position.z + 10;
         Player.instance.DestroyGo();
         PlatformGenerator.instance.Init();
-        // The player respawns at z = 20 on a reset platform chain. The earlier posz value is not
-        // used.
+        // The player respawns at z = 20 on a reset platform chain.
         PlayerManager.instance.SpawnPlayer(new Vector3(0,0,20));
         BGScroller.instance.Initialize();
         gameOverGo.SetActive(false);
