@@ -5,11 +5,11 @@ using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>One short test a job of the plan, each through the example's scenes and the host's commands.</summary>
-public class JobTests
+/// <summary>One short test for each thing the game does, each through the example's scenes and the host's commands.</summary>
+public class GameTests
 {
     [Fact]
-    public void Job1_SplashLoadsMainAndTheManagersPersist()
+    public void SplashLoadsMainAndTheManagersPersist()
     {
         var run = GameRun.Played(scene: "splash");
         run.Run("wait 2.4");
@@ -28,7 +28,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job3_TextsAndLogosFollowTheSystemLanguage()
+    public void TextsAndLogosFollowTheSystemLanguage()
     {
         var english = new GameRun();
         Assert.Contains("PlayLabel: START\n", english.Run("wait 0.5", "show"));
@@ -46,7 +46,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job4_MenuShowsCoinsAndScoreAndItsButtonsWork()
+    public void MenuShowsCoinsAndScoreAndItsButtonsWork()
     {
         var run = GameRun.Played(coins: 120, highScore: 40);
         string menu = run.Show();
@@ -62,7 +62,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job5_VehiclesAreBrowsedUnlockedAndRidden()
+    public void VehiclesAreBrowsedUnlockedAndRidden()
     {
         var run = GameRun.Played(coins: 600);
         Assert.Equal("button Prev is not interactable", run.Run("click Prev"));
@@ -84,7 +84,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job6_SettingsToggleSoundAndOpenTheirPages()
+    public void SettingsToggleSoundAndOpenTheirPages()
     {
         var run = GameRun.Played();
         run.Run("click Options", "click Sound", "wait 0.1");
@@ -103,7 +103,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job7_TheTutorialShowsItsStepsAndTheLastMarksItDone()
+    public void TheTutorialShowsItsStepsAndTheLastMarksItDone()
     {
         var run = new GameRun();
         string menu = run.Run("wait 0.5", "show");
@@ -132,7 +132,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job8_TheRunScoresLevelsUpSetsOffTrapsAndFreesPlatforms()
+    public void TheRunScoresLevelsUpSetsOffTrapsAndFreesPlatforms()
     {
         var run = GameRun.Played(highScore: 250);
         run.Run("click Play", "wait 1");
@@ -164,7 +164,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job9_PauseResumeAndLosingFocus()
+    public void PauseResumeAndLosingFocus()
     {
         var run = GameRun.Played(highScore: 30);
         run.Run("click Play", "wait 1", "click Pause");
@@ -183,7 +183,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_BackKeyPressesTheFirstVisibleBackButtonElseQuits()
+    public void BackKeyPressesTheFirstVisibleBackButtonElseQuits()
     {
         var run = GameRun.Played();
         run.Run("click Options", "key Escape");
@@ -194,7 +194,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_ACrashOffersAnExtraLifeThenGameOverSavesAndReports()
+    public void ACrashOffersAnExtraLifeThenGameOverSavesAndReports()
     {
         var run = GameRun.Played();
         run.Run("click Play", "wait 1", "enter Coin", "enter ScoreTrigger", "exit ScoreTrigger", "wait 5");
@@ -221,7 +221,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_AdsRewardCoinsAndTheBannerShowsOnTheGameScreen()
+    public void AdsRewardCoinsAndTheBannerShowsOnTheGameScreen()
     {
         var run = GameRun.Played(coins: 10);
         string reward = run.Run("click FreeCoins", "show");
@@ -241,7 +241,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_TheShopShowsPacksAndPricesAndPurchasesAnswerUnpaid()
+    public void TheShopShowsPacksAndPricesAndPurchasesAnswerUnpaid()
     {
         var run = GameRun.Played(coins: 5);
         string shop = run.Run("click BuyCoins", "wait 0.1", "show");
@@ -263,7 +263,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_PopupsOpenAndClose()
+    public void PopupsOpenAndClose()
     {
         var run = GameRun.Played();
         run.Run("click Next", "click Unlock");
@@ -278,7 +278,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_AnalyticsCountsStartsAndEventsOnTheDreamloBoard()
+    public void AnalyticsCountsStartsAndEventsOnTheDreamloBoard()
     {
         var run = new GameRun();
         run.Run("wait 0.5");
@@ -298,7 +298,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job16_DraggingTheTournamentListScrollsIt()
+    public void DraggingTheTournamentListScrollsIt()
     {
         var run = GameRun.Played();
         void Drag() => run.Run("mouse 100 100", "down TournamentTouch", "wait 0.05", "mouse 100 110", "wait 0.1", "up TournamentTouch", "mouse 100 200", "wait 0.1");
@@ -316,7 +316,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job17_TouchAreasJumpAndDuck()
+    public void TouchAreasJumpAndDuck()
     {
         var run = GameRun.Played();
         run.Run("click Play", "wait 0.5", "down RightHalf", "up RightHalf");
@@ -351,7 +351,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job18_EffectsMoveWhatTheyArePlacedOn()
+    public void EffectsMoveWhatTheyArePlacedOn()
     {
         // The tutorial's coins step switches on the coins counter's pulse.
         var tutorial = new GameRun();
@@ -381,7 +381,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job19_DemoSceneAlertsRestartsChoosesColoursAndShowsTheTime()
+    public void DemoSceneAlertsRestartsChoosesColoursAndShowsTheTime()
     {
         var run = new GameRun("demo");
         Color chosen = default;
