@@ -95,7 +95,7 @@ public class Analytics : MonoBehaviour
 
 	IEnumerator UploadData(string s ,int i)
 	{
-		WWW www = new WWW(webURL +  privateCode + "/" + "add" + "/" + WWW.EscapeURL(string.Empty + s + "/") + (i));
+		WWW www = new WWW(webURL +  privateCode + "/" + "add" + "/" + WWW.EscapeURL(s + "/") + (i));
 
 		yield return www;
 	}
