@@ -118,7 +118,7 @@ public class PlatformGenerator : MonoBehaviour
     {
         platformCount++;
         SpawnAccordingToLevel();
-        ObjectsPooler.instance.InstantiatePooledObject(s, new Vector3(0, yPosition, zPosition), Quaternion.identity);
+        ObjectsPooler.instance.InstantiatePooledObject(platformName, new Vector3(0, yPosition, zPosition), Quaternion.identity);
 
 
         if (platformCount % 10 == 0)
@@ -132,7 +132,7 @@ public class PlatformGenerator : MonoBehaviour
         if (platformCount % 10 == 0)
         {
             // The last prefab is the special platform and is used only on every tenth slot.
-            s = platforms[platforms.Length - 1].name;
+            platformName = platforms[platforms.Length - 1].name;
             zPosition += platformWidth;
         }
         else
@@ -150,7 +150,7 @@ public class PlatformGenerator : MonoBehaviour
 
             // The integer Random.Range excludes its max, so the special last prefab is never
             // chosen here.
-            s = platforms[UnityEngine.Random.Range(0, range)].name;
+            platformName = platforms[UnityEngine.Random.Range(0, range)].name;
         }
     }
 
@@ -160,7 +160,7 @@ public class PlatformGenerator : MonoBehaviour
 
     #region Hide
 
-    private string s = string.Empty;
+    private string platformName = string.Empty;
 
     #endregion Hide
 }

@@ -68,7 +68,7 @@ public class RuleTests
         string Next()
         {
             generator.SpawnAccordingToLevel();
-            return (string)typeof(PlatformGenerator).GetField("s", Private).GetValue(generator);
+            return (string)typeof(PlatformGenerator).GetField("platformName", Private).GetValue(generator);
         }
         generator.platformCount = 10;
         float z = generator.zPosition;
