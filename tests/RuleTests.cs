@@ -212,8 +212,9 @@ public class RuleTests
         var run = GameRun.Played(coins: 1000);
         run.Run("click Options", "click Sound", "wait 0.1");
         Assert.False(GameRun.State.soundOn);
-        run.Run("click Play", "wait 1", "enter Wall", "enter Spike", "enter Rock", "enter Laser", "enter GapCube", "enter CenterBlade",
-            "enter BridgePiece", "wait 4", "click UseCoins", "wait 0.2", "click InfoClose", "wait 0.5");
+        run.Run("click Play", "wait 1");
+        run.Crash();
+        run.Run("click UseCoins", "wait 0.2", "click InfoClose", "wait 0.5");
         Assert.Equal(500, GameRun.State.coins);
         Assert.Equal(0f, AudioManager.instance.music.volume);
     }
